@@ -30,7 +30,7 @@ namespace PelsaRel.Tests
             return sErrorText;
         }
 
-        //job 1
+        //start: rechner-id und lizenzstatus ohne AN
         [Fact]
         public void Oeffnen_ZeigtRechnerIDUndKeineLizenz()
         {
@@ -41,7 +41,7 @@ namespace PelsaRel.Tests
             }
         }
 
-        //job 2
+        //anfragenummer aus der seriennummer
         [Fact]
         public void AnfrageErstellen_ZeigtFehlertextUndKeineAnfragenummer()
         {
@@ -60,7 +60,7 @@ namespace PelsaRel.Tests
             }
         }
 
-        //job 3
+        //freischalten mit der freischaltnummer
         [Fact]
         public void Freischalten_ZeigtVerweigerungUndBleibtOhneLizenz()
         {

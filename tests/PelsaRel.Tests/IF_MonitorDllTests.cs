@@ -7,7 +7,7 @@ namespace PelsaRel.Tests
     {
         private readonly IF_MonitorDll m_LicManager = new IF_MonitorDll();
 
-        //job 4 bis 6: info und fehlertext, abfragen und erzeugen laufen in die verweigerung der lizenzverwaltung
+        //info und fehlertext, abfragen und erzeugen laufen in die verweigerung der lizenzverwaltung
         [Fact]
         public void Lizenzverwaltung_OhneLizenz_VerweigertMitFehlertext()
         {
@@ -37,7 +37,7 @@ namespace PelsaRel.Tests
             Assert.False(String.IsNullOrEmpty(sErrorText));
         }
 
-        //job 7: xor mit dem 16-byte-schluessel an seiner stelle im block, und zurueck
+        //xor mit dem 16-byte-schluessel an seiner stelle im block, und zurueck
         [Fact]
         public void CruptFileStriam_XortMitSchluessel_DeCruptGibtTextZurueck()
         {
