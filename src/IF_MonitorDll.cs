@@ -172,14 +172,14 @@ namespace PelsaRel
         public int Get_Error(int iErrorNr, ref String ErrorText)
         {
             int iRueck = 0;
-            IntPtr h_ErroText = System.IntPtr.Zero;
+            IntPtr h_ErrorText = System.IntPtr.Zero;
 
-            iRueck = IF_Get_Error(iErrorNr, out h_ErroText);
+            iRueck = IF_Get_Error(iErrorNr, out h_ErrorText);
 
             // ganze string holen
-            ErrorText = Marshal.PtrToStringAnsi(h_ErroText);
+            ErrorText = Marshal.PtrToStringAnsi(h_ErrorText);
 
-            Marshal.FreeHGlobal(h_ErroText);
+            Marshal.FreeHGlobal(h_ErrorText);
 
             return iRueck;
         }
