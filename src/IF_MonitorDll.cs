@@ -289,8 +289,6 @@ namespace PelsaRel
         {
             int iRueck = 0;
 
-            String tmpStr = "";
-
             IntPtr hPositionList = System.IntPtr.Zero;
 
             hPositionList = Marshal.StringToHGlobalAnsi(sPositionList);
@@ -299,11 +297,9 @@ namespace PelsaRel
 
             iRueck = IF_SN_MakeSerial(iCollectionNumber, iSelectionCounter, hPositionList, out hSerialNr);
 
-            tmpStr = Marshal.PtrToStringAnsi(hSerialNr);
+            sSerialNr = Marshal.PtrToStringAnsi(hSerialNr);
 
             Marshal.FreeHGlobal(hSerialNr);
-
-            sSerialNr = tmpStr;
 
             return iRueck;
         }
