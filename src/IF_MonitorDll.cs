@@ -675,7 +675,7 @@ namespace PelsaRel
         {
             int iRueck = 0;
 
-            iRueck = CruptFileStriam(sAN, ref sCAN);
+            iRueck = CryptFileStream(sAN, ref sCAN);
 
             return iRueck;
         }
@@ -684,12 +684,12 @@ namespace PelsaRel
         {
             int iRueck = 0;
 
-            iRueck = CruptFileStriam(sCAN, ref sAN);
+            iRueck = CryptFileStream(sCAN, ref sAN);
 
             return iRueck;
         }
 
-        private int CruptFileStriam(String sIn, ref String sOut)
+        private int CryptFileStream(String sIn, ref String sOut)
         {
             int iRueck = 0;
             //pw 17

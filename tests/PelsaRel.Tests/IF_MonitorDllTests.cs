@@ -39,7 +39,7 @@ namespace PelsaRel.Tests
 
         //xor mit dem 16-byte-schluessel an seiner stelle im block, und zurueck
         [Fact]
-        public void CruptFileStriam_XortMitSchluessel_DeCruptGibtTextZurueck()
+        public void CryptFileStream_XortMitSchluessel_DeCryptGibtTextZurueck()
         {
             byte[] bPW = { 80, 76, 65, 67, 69, 72, 79, 76, 68, 69, 82, 95, 75, 69, 89, 49 };
             String sText = "Lizenzdatei PelsaRel: mehr als ein Block";
